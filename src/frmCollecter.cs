@@ -291,7 +291,7 @@ namespace TubeBox
 
             if (!Util.SaveTBCFile(dlgSave.FileName, l.ToArray()))
             {
-                MessageBox.Show(I18N.Instance.GetLocalizedString("Msg_TCBErrorSave", new object[] { }), "TubeBox! - Mammoth fresh!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(I18N.Instance.GetLocalizedString("Msg_TBCErrorSave", new object[] { }), "TubeBox! - Mammoth fresh!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void dlgOpen_FileOk(object sender, CancelEventArgs e)
@@ -392,7 +392,7 @@ namespace TubeBox
             }
             else if (sender == dgvCollecter)
             {
-                help = I18N.Instance.GetLocalizedString("Help_DGVCollecter", new object[] {});
+                help = I18N.Instance.GetLocalizedString("Help_GDVCollecter", new object[] {});
             }
             else if (sender == lblConvertTo || sender == cmbConversionType)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
-using TubeBox.Classes;
 using TubeBox.ProviderComponent;
 using System.Drawing;
 using TubeBox.Language;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
+using MT.WindowsUI.NavigationPane;
 using TubeBox.Language;
 using TubeBox.Properties;
 

@@ -383,7 +383,7 @@ namespace TubeBox.Forms
                     string containerName = entry.ContainerName;
                     foreach (Entry e in _processingEntries)
                     {
-                        if (e.ContainerName.Equals(containerName))
+                        if (containerName.Equals(e.ContainerName))
                         {
                             if (e.IsFinished())
                             {

@@ -193,8 +193,9 @@ namespace TubeBox.Forms
             cmbShowLog.Image = Resources.IMG24_TASKMAN;
             cmbShowLog.TextChanged += _eventHandlerImageButton_TextChanged;
 
+            EnumLanguage language = ConfigManager.Instance.CurrentConfig.Language;
             cmbLanguage.DataSource = Enum.GetValues(typeof(EnumLanguage));
-            cmbLanguage.SelectedItem = ConfigManager.Instance.CurrentConfig.Language;
+            cmbLanguage.SelectedItem = language;
 
             SetStatusStripInfoText(I18N.Instance.GetLocalizedString("Info_Ready", Application.ProductVersion));
         }

@@ -1,0 +1,9 @@
+namespace TubeBox.Language
+{
+    public enum EnumLanguage
+    {
+        English,
+        Deutsch,
+        Italiano
+    }
+}

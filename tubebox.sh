@@ -1,0 +1,62 @@
+#!/usr/bin/env bash
+# Builds, tests and starts TubeBox! under Mono.
+#   bash tubebox.sh test           build everything and run every test
+#   bash tubebox.sh start [f.tbc]  start the program (with the web stand-in as its http proxy)
+set -euo pipefail
+cd "$(dirname "$0")"
+ROOT=$(pwd)
+export TUBEBOX_WEB_PORT=${TUBEBOX_WEB_PORT:-8642}
+export MONO_IOMAP=all
+PIDS=()
+trap 'for p in "${PIDS[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done' EXIT
+
+install_deps() {
+  local need=()
+  command -v mono >/dev/null || need+=(mono-complete)
+  command -v Xvfb >/dev/null || need+=(xvfb)
+  command -v ffmpeg >/dev/null || need+=(ffmpeg)
+  command -v cc >/dev/null || need+=(gcc)
+  command -v python3 >/dev/null || need+=(python3)
+  command -v pkg-config >/dev/null || need+=(pkg-config)
+  [ -f /usr/include/fontconfig/fontconfig.h ] || need+=(libfontconfig-dev)
+  if [ ${#need[@]} -gt 0 ]; then
+    apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+  fi
+}
+
+start_web() { # $1: where its request log goes
+  python3 stubs/web/server.py 2>"${1:-/dev/stderr}" & PIDS+=($!)
+  for _ in $(seq 100); do
+    (exec 3<>/dev/tcp/127.0.0.1/"$TUBEBOX_WEB_PORT") 2>/dev/null && return 0
+    sleep 0.2
+  done
+  echo "web stand-in did not start" >&2; return 1
+}
+
+start_display() {
+  if [ -z "${DISPLAY:-}" ]; then
+    Xvfb :77 -screen 0 1600x1200x24 -nolisten tcp >/dev/null 2>&1 & PIDS+=($!)
+    export DISPLAY=:77
+    sleep 1
+  fi
+}
+
+install_deps
+case "${1:-}" in
+  test)
+    dotnet build tests/TubeBox.Tests -c Release -nologo -v q
+    start_web tests/TubeBox.Tests/bin/web.log
+    start_display
+    export XDG_CONFIG_HOME="$ROOT/tests/TubeBox.Tests/bin/home" XDG_DATA_HOME="$ROOT/tests/TubeBox.Tests/bin/home"
+    http_proxy=http://127.0.0.1:$TUBEBOX_WEB_PORT dotnet test tests/TubeBox.Tests -c Release --no-build -nologo
+    ;;
+  start)
+    dotnet build src -c Release -nologo -v q
+    start_web
+    start_display
+    shift
+    http_proxy=http://127.0.0.1:$TUBEBOX_WEB_PORT mono src/bin/Release/net48/TubeBox.exe "$@"
+    ;;
+  *)
+    sed -n '2,4p' "$0"; exit 2 ;;
+esac
