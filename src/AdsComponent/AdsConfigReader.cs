@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
 using System.Xml;
 
 namespace TubeBox.AdsComponent
@@ -31,7 +32,10 @@ namespace TubeBox.AdsComponent
             try
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(uri);
+                using (WebClient wc = new WebClient())
+                {
+                    doc.LoadXml(wc.DownloadString(uri));
+                }
 
                 foreach (XmlElement ad in doc.SelectNodes("/ads/ad"))
                 {
