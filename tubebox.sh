@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds, tests and starts TubeBox! under Mono.
-#   bash tubebox.sh test           build everything and run every test
+#   bash tubebox.sh test [args]    build everything and run every test (args go to dotnet test)
 #   bash tubebox.sh start [f.tbc]  start the program (with the web stand-in as its http proxy)
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -27,6 +27,7 @@ install_deps() {
 start_web() { # $1: where its request log goes
   python3 stubs/web/server.py 2>"${1:-/dev/stderr}" & PIDS+=($!)
   for _ in $(seq 100); do
+    kill -0 "${PIDS[-1]}" 2>/dev/null || break
     (exec 3<>/dev/tcp/127.0.0.1/"$TUBEBOX_WEB_PORT") 2>/dev/null && return 0
     sleep 0.2
   done
@@ -48,7 +49,7 @@ case "${1:-}" in
     start_web tests/TubeBox.Tests/bin/web.log
     start_display
     export XDG_CONFIG_HOME="$ROOT/tests/TubeBox.Tests/bin/home" XDG_DATA_HOME="$ROOT/tests/TubeBox.Tests/bin/home"
-    http_proxy=http://127.0.0.1:$TUBEBOX_WEB_PORT dotnet test tests/TubeBox.Tests -c Release --no-build -nologo
+    http_proxy=http://127.0.0.1:$TUBEBOX_WEB_PORT dotnet test tests/TubeBox.Tests -c Release --no-build -nologo "${@:2}"
     ;;
   start)
     dotnet build src -c Release -nologo -v q

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TubeBox.Tests
 {
-    public class AdsAndLogTests
+    public class AdsAndLogTests : UiTest
     {
         [Fact]
         public void BannersFromTheAdsListArePickedByFrequency()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace TubeBox.Tests
 {
-    public class ContainerLanguageSettingsTests
+    public class ContainerLanguageSettingsTests : UiTest
     {
         [Fact]
         public void TbcContainerSavedAndLoadedKeepsItsEntriesAsPendingWithTheFileAsContainer()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace TubeBox.Tests
 {
-    public class DownloadConversionTests : IDisposable
+    public class DownloadConversionTests : UiTest, IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "tubebox-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string _baseFolder = ConfigManager.Instance.CurrentConfig.BaseFolder;

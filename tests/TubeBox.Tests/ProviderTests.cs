@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TubeBox.Tests
 {
-    public class ProviderTests
+    public class ProviderTests : UiTest
     {
         /// <summary>A search as frmMain starts it, waited for.</summary>
         internal static Entry[] Search(string term, int page, EnumProvider provider)

@@ -12,23 +12,52 @@ using System.Windows.Forms;
 namespace TubeBox.Tests
 {
     /// <summary>
-    /// Runs a test body on an STA thread with the WinForms synchronization context, as the
-    /// program's UI thread is, and pumps messages while waiting.
+    /// Every test class starts the one UI thread first: Mono's WinForms sends every
+    /// SynchronizationContext.Send to the thread that first used WinForms, so that must be a
+    /// thread that lives and pumps messages for the whole run, as the program's UI thread does.
     /// </summary>
+    public abstract class UiTest
+    {
+        protected UiTest()
+        {
+            Ui.Start();
+        }
+    }
+
     static class Ui
     {
+        private static Control _invoker;
+
+        public static void Start()
+        {
+            lock (typeof(Ui))
+            {
+                if (_invoker != null) return;
+                var ready = new ManualResetEvent(false);
+                Thread t = new Thread(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    _invoker = new Control();
+                    _invoker.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                });
+                t.IsBackground = true;
+                t.SetApartmentState(ApartmentState.STA);
+                t.Start();
+                ready.WaitOne();
+            }
+        }
+
+        /// <summary>Runs a test body on the UI thread.</summary>
         public static void Run(Action body)
         {
             Exception failure = null;
-            Thread t = new Thread(() =>
+            _invoker.Invoke((MethodInvoker)(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 try { body(); }
                 catch (Exception ex) { failure = ex; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
+            }));
             if (failure != null)
             {
                 throw new Exception("UI test failed: " + failure.Message, failure);
