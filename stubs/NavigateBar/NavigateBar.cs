@@ -43,7 +43,7 @@ namespace MT.WindowsUI.NavigationPane
             }
         }
 
-        public NavigateBarButton SelectedButton
+        internal NavigateBarButton SelectedButton
         {
             get { return _selectedButton; }
         }
@@ -154,9 +154,9 @@ namespace MT.WindowsUI.NavigationPane
             }
         }
 
-        public Image Image { get; set; }
+        private Image Image { get; set; }
 
-        public Control RelatedControl { get; private set; }
+        internal Control RelatedControl { get; private set; }
 
         public bool IsAlwaysDisplayed { get; set; }
 
@@ -164,7 +164,7 @@ namespace MT.WindowsUI.NavigationPane
 
         internal NavigateBar Owner { get; set; }
 
-        public bool IsSelected
+        private bool IsSelected
         {
             get { return Owner != null && Owner.SelectedButton == this; }
         }

@@ -28,6 +28,14 @@ namespace TubeBox.Tests
             Directory.Delete(_folder, true);
         }
 
+        /// <summary>The statuses the entry goes through from now on, in order.</summary>
+        private static List<EnumEntryStatus> Statuses(Entry entry)
+        {
+            var statuses = new List<EnumEntryStatus>();
+            entry.PropertyChanged += (s, e) => { if (e.PropertyName == "Status") lock (statuses) statuses.Add(entry.Status); };
+            return statuses;
+        }
+
         /// <summary>Starts the download as frmMain does and waits for DownloadComplete.</summary>
         private static void Download(Entry entry, Action<Entry> whileRunning = null)
         {
@@ -36,8 +44,9 @@ namespace TubeBox.Tests
             DownloadManager.Instance.DownloadComplete += handler;
             try
             {
+                List<EnumEntryStatus> statuses = Statuses(entry);
                 DownloadManager.Instance.BeginInvokeStartDownload(entry);
-                Assert.Equal(EnumEntryStatus.STATUS_PREPARE, entry.Status);
+                Assert.Equal(EnumEntryStatus.STATUS_PREPARE, statuses[0]);
                 if (whileRunning != null) whileRunning(entry);
                 Assert.True(done.WaitOne(30000), "download did not end");
             }
@@ -55,8 +64,9 @@ namespace TubeBox.Tests
             ConversionManager.Instance.ConversionComplete += handler;
             try
             {
+                List<EnumEntryStatus> statuses = Statuses(entry);
                 ConversionManager.Instance.StartConversion(entry);
-                Assert.Equal(EnumEntryStatus.STATUS_CONVERT, entry.Status);
+                Assert.Equal(EnumEntryStatus.STATUS_CONVERT, statuses[0]);
                 if (whileRunning != null) whileRunning(entry);
                 Assert.True(done.WaitOne(60000), "conversion did not end");
             }
