@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
+using System.Threading.Tasks;
 using System.Xml;
 
 namespace TubeBox.AdsComponent
@@ -31,11 +32,18 @@ namespace TubeBox.AdsComponent
             List<AdConfig> ads = new List<AdConfig>();
             try
             {
-                XmlDocument doc = new XmlDocument();
-                using (WebClient wc = new WebClient())
+                // Fetched on a pool thread: the splash asks from the UI thread, and Mono's
+                // WebClient waits there on work that may need that thread's message loop.
+                string xml = Task.Run(() =>
                 {
-                    doc.LoadXml(wc.DownloadString(uri));
-                }
+                    using (WebClient wc = new WebClient())
+                    {
+                        return wc.DownloadString(uri);
+                    }
+                }).Result;
+
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(xml);
 
                 foreach (XmlElement ad in doc.SelectNodes("/ads/ad"))
                 {
