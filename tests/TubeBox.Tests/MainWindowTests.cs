@@ -129,7 +129,7 @@ namespace TubeBox.Tests
                     "http://www.youtube.com/watch?v=tbMammoth02", "http://unknown.example/video/1", "http://www.myvideo.de/watch/7310003/x");
                 Field<Button>(dialog, "cmbOK").PerformClick();
 
-                Assert.True(Ui.WaitFor(() => dialog.IsDisposed || !dialog.Visible));
+                Assert.True(Ui.WaitFor(() => dialog.IsDisposed));
                 answer.Stop();
                 Assert.Equal(new[] { "tbMammoth02", "7310003" }, dialog.EntiesFound.Select(e => e.ID));
                 Assert.Single(messages);
