@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
-using System.Threading.Tasks;
 using System.Xml;
 
 namespace TubeBox.AdsComponent
@@ -32,18 +31,11 @@ namespace TubeBox.AdsComponent
             List<AdConfig> ads = new List<AdConfig>();
             try
             {
-                // Fetched on a pool thread: the splash asks from the UI thread, and Mono's
-                // WebClient waits there on work that may need that thread's message loop.
-                string xml = Task.Run(() =>
-                {
-                    using (WebClient wc = new WebClient())
-                    {
-                        return wc.DownloadString(uri);
-                    }
-                }).Result;
-
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(xml);
+                using (WebClient wc = new WebClient())
+                {
+                    doc.LoadXml(wc.DownloadString(uri));
+                }
 
                 foreach (XmlElement ad in doc.SelectNodes("/ads/ad"))
                 {
