@@ -3,7 +3,7 @@ using TubeBox.Language;
 namespace TubeBox.ConverterComponent
 {
     /// <summary>
-    /// One conversion ffmpeg can make. Arguments holds %input%, %output%, %bitrate% and %volume%,
+    /// One conversion ffmpeg can make. Arguments are its output options, with %bitrate% and %volume%,
     /// which ConversionManager fills in; a config without extension keeps the downloaded file.
     /// </summary>
     class FfmpegConfig
