@@ -424,11 +424,11 @@ namespace TubeBox
 
 		/// <summary>
 		/// Shallow copy: the clone shares Thumbnail, the FileInfo objects, the process, the web
-		/// client and the UID.
+		/// client and the UID, but none of the original's listeners.
 		/// </summary>
 		public object Clone()
 		{
-			return MemberwiseClone();
+			return MemberwiseCloneWithoutListeners();
 		}
 
 		#endregion ICloneable Members

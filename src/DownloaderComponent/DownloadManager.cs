@@ -114,38 +114,53 @@ namespace TubeBox.DownloaderComponent
             return Util.CheckFilename(Path.Combine(folder, name + extension));
         }
 
+        /// <summary>
+        /// Progress events come on pool threads and can arrive after the completion: once the
+        /// entry has left STATUS_DOWNLOAD, its final values stand.
+        /// </summary>
         private static void UpdateProgress(Entry entry, DownloadProgressChangedEventArgs e)
         {
-            entry.SizeTotal = e.TotalBytesToReceive;
-            entry.ProgressPercent = e.ProgressPercentage;
-            entry.ProgressSize = String.Format("{0} MB / {1} MB", Util.ToMb(e.BytesReceived), Util.ToMb(Math.Max(0, e.TotalBytesToReceive)));
-
-            int elapsedMs = Environment.TickCount - entry.DownloadStartTime;
-            if (elapsedMs > 0)
+            lock (entry)
             {
-                entry.DownloadSpeed = String.Format("{0:0.0} KB/s", e.BytesReceived / 1024.0 / (elapsedMs / 1000.0));
+                if (entry.Status != EnumEntryStatus.STATUS_DOWNLOAD)
+                {
+                    return;
+                }
+
+                entry.SizeTotal = e.TotalBytesToReceive;
+                entry.ProgressPercent = e.ProgressPercentage;
+                entry.ProgressSize = String.Format("{0} MB / {1} MB", Util.ToMb(e.BytesReceived), Util.ToMb(Math.Max(0, e.TotalBytesToReceive)));
+
+                int elapsedMs = Environment.TickCount - entry.DownloadStartTime;
+                if (elapsedMs > 0)
+                {
+                    entry.DownloadSpeed = String.Format("{0:0.0} KB/s", e.BytesReceived / 1024.0 / (elapsedMs / 1000.0));
+                }
             }
         }
 
         private void DownloadFileCompleted(Entry entry, string fileName, AsyncCompletedEventArgs e)
         {
-            if (e.Cancelled || entry.Canceled)
+            lock (entry)
             {
-                // Entry.Cancel has set STATUS_CANCEL; the partial file goes.
-                TryDelete(fileName);
-            }
-            else if (e.Error != null)
-            {
-                entry.Status = EnumEntryStatus.STATUS_ERROR_DOWNLOAD;
-                TryDelete(fileName);
-                ExceptionHandler.HandleException(new DownloadException(entry, e.Error.Message));
-            }
-            else
-            {
-                entry.DownloadPath = new FileInfo(fileName);
-                entry.ProgressPercent = 100;
                 entry.DownloadSpeed = string.Empty;
-                entry.Status = EnumEntryStatus.STATUS_DOWNLOAD_COMPLETE;
+                if (e.Cancelled || entry.Canceled)
+                {
+                    // Entry.Cancel has set STATUS_CANCEL; the partial file goes.
+                    TryDelete(fileName);
+                }
+                else if (e.Error != null)
+                {
+                    entry.Status = EnumEntryStatus.STATUS_ERROR_DOWNLOAD;
+                    TryDelete(fileName);
+                    ExceptionHandler.HandleException(new DownloadException(entry, e.Error.Message));
+                }
+                else
+                {
+                    entry.DownloadPath = new FileInfo(fileName);
+                    entry.ProgressPercent = 100;
+                    entry.Status = EnumEntryStatus.STATUS_DOWNLOAD_COMPLETE;
+                }
             }
 
             OnDownloadComplete(entry);

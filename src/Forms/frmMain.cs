@@ -95,6 +95,7 @@ namespace TubeBox.Forms
         private void CustomInitializeComponent()
         {
             _syncCtx = SynchronizationContext.Current;
+            BindableObject.DeliverChangesTo(_syncCtx);
             _rnd = new Random();
 
             CurrentPage = 1;

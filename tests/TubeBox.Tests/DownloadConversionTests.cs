@@ -46,9 +46,11 @@ namespace TubeBox.Tests
             {
                 List<EnumEntryStatus> statuses = Statuses(entry);
                 DownloadManager.Instance.BeginInvokeStartDownload(entry);
+                Ui.Flush();
                 Assert.Equal(EnumEntryStatus.STATUS_PREPARE, statuses[0]);
                 if (whileRunning != null) whileRunning(entry);
                 Assert.True(done.WaitOne(30000), "download did not end");
+                Ui.Flush();
             }
             finally
             {
@@ -66,6 +68,7 @@ namespace TubeBox.Tests
             {
                 List<EnumEntryStatus> statuses = Statuses(entry);
                 ConversionManager.Instance.StartConversion(entry);
+                Ui.Flush();
                 Assert.Equal(EnumEntryStatus.STATUS_CONVERT, statuses[0]);
                 if (whileRunning != null) whileRunning(entry);
                 Assert.True(done.WaitOne(60000), "conversion did not end");

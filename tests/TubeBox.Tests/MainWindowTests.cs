@@ -117,6 +117,53 @@ namespace TubeBox.Tests
         }
 
         [Fact]
+        public void ChangesOfARunningDownloadReachItsListOnTheUiThreadAndTheFinishedRowKeepsNoSpeed()
+        {
+            Entry found = ProviderTests.Search("glaciers", 1, EnumProvider.RedTube).Single();
+            TubeBoxConfig config = ConfigManager.Instance.CurrentConfig;
+            string baseFolder = config.BaseFolder;
+            config.BaseFolder = Path.Combine(Path.GetTempPath(), "tubebox-tests-ui");
+            Ui.Run(() =>
+            {
+                frmMain main = ShowMain();
+                var threads = new List<System.Threading.Thread>();
+                Field<BindingList<Entry>>(main, "_processingEntries").ListChanged += (s, e) => { lock (threads) threads.Add(System.Threading.Thread.CurrentThread); };
+                Priv.Call(main, "QueueDownload", found);
+                CloseWhenAllEnded(main);
+
+                Assert.Equal(EnumEntryStatus.STATUS_FINISH, found.Status);
+                Assert.True(threads.Count > 5);
+                Assert.True(threads.All(t => t == System.Threading.Thread.CurrentThread), "a change reached the list off the UI thread");
+                Assert.Equal(string.Empty, found.DownloadSpeed);
+            });
+            config.BaseFolder = baseFolder;
+        }
+
+        [Fact]
+        public void QueuedCopiesLeaveTheSearchListAndItsSelectionAlone()
+        {
+            Ui.Run(() =>
+            {
+                frmMain main = ShowMain();
+                BindingList<Entry> results = Field<BindingList<Entry>>(main, "_searchEntries");
+                foreach (string id in new[] { "gone1", "gone2", "gone3" })
+                    results.Add(new Entry { Provider = EnumProvider.YouTube, ID = id, Title = "A - " + id });
+                DataGridView grid = Field<DataGridView>(main, "dgvSearch");
+                grid.SelectAll();
+                int changes = 0;
+                results.ListChanged += (s, e) => changes++;
+
+                Priv.Call(main, "QueueDownload", 2);
+                Assert.True(Ui.WaitFor(() => Field<BindingList<Entry>>(main, "_processingEntries").All(e => e.IsFinished())));
+
+                Assert.Equal(0, changes);
+                Assert.All(results, e => Assert.Equal(EnumEntryStatus.STATUS_PENDING, e.Status));
+                Assert.Equal(3, grid.SelectedRows.Count);
+                main.Dispose();
+            });
+        }
+
+        [Fact]
         public void LinksDialogFindsKnownLinksAndReportsTheOthers()
         {
             Ui.Run(() =>

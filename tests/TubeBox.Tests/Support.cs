@@ -64,6 +64,12 @@ namespace TubeBox.Tests
             }
         }
 
+        /// <summary>Waits until the UI thread has delivered the changes posted to it so far.</summary>
+        public static void Flush()
+        {
+            Run(() => { });
+        }
+
         /// <summary>Pumps messages until the condition holds; false after the timeout.</summary>
         public static bool WaitFor(Func<bool> condition, int timeoutMs = 20000)
         {
