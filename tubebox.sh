@@ -3,6 +3,7 @@
 #   bash tubebox.sh test [args]    build everything and run every test (args go to dotnet test)
 #   bash tubebox.sh start [f.tbc]  start the program (with the web stand-in as its http proxy)
 set -euo pipefail
+START_DIR=$(pwd)
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 export TUBEBOX_WEB_PORT=${TUBEBOX_WEB_PORT:-8642}
@@ -24,8 +25,9 @@ install_deps() {
   fi
 }
 
-start_web() { # $1: where its request log goes
-  python3 stubs/web/server.py 2>"${1:-/dev/stderr}" & PIDS+=($!)
+start_web() { # $1: where its request log goes (without it, the log shares our stderr)
+  if [ -n "${1:-}" ]; then python3 -u stubs/web/server.py 2>"$1" & else python3 -u stubs/web/server.py & fi
+  PIDS+=($!)
   for _ in $(seq 100); do
     kill -0 "${PIDS[-1]}" 2>/dev/null || break
     (exec 3<>/dev/tcp/127.0.0.1/"$TUBEBOX_WEB_PORT") 2>/dev/null && return 0
@@ -56,7 +58,9 @@ case "${1:-}" in
     start_web
     start_display
     shift
-    http_proxy=http://127.0.0.1:$TUBEBOX_WEB_PORT mono src/bin/Release/net48/TubeBox.exe "$@"
+    files=()
+    for f in "$@"; do [[ $f == /* ]] || f="$START_DIR/$f"; files+=("$f"); done
+    http_proxy=http://127.0.0.1:$TUBEBOX_WEB_PORT mono src/bin/Release/net48/TubeBox.exe "${files[@]}"
     ;;
   *)
     sed -n '2,4p' "$0"; exit 2 ;;
