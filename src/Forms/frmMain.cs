@@ -476,6 +476,7 @@ namespace TubeBox.Forms
             }
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void StartNextDownloadsFromQueue()
         {
             int runningDownloads = GetFreeDownloadSlots();
@@ -506,6 +507,7 @@ namespace TubeBox.Forms
             }
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void StartNextConversionsFromQueue()
         {
             int freeConversionSlots = GetFreeConverterSlots();
