@@ -13,8 +13,11 @@ namespace TubeBox
         {
             get
             {
-                _defaultLog.Flush();
-                return _defaultLog.ToString();
+                lock (_observers)
+                {
+                    _defaultLog.Flush();
+                    return _defaultLog.ToString();
+                }
             }
         }
 
@@ -66,14 +69,17 @@ namespace TubeBox
 
         /// <summary>
         /// Writes and flushes each observer in turn; an exception from one stops delivery to the
-        /// rest and reaches the caller.
+        /// rest and reaches the caller. One lock, shared with DefaultLog, keeps each line whole.
         /// </summary>
         private static void NotifyAll(string message)
         {
-            foreach (TextWriter observer in _observers)
+            lock (_observers)
             {
-                observer.WriteLine(message);
-                observer.Flush();
+                foreach (TextWriter observer in _observers)
+                {
+                    observer.WriteLine(message);
+                    observer.Flush();
+                }
             }
         }
 

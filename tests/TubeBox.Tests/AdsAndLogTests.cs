@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using TubeBox.AdsComponent;
 using Xunit;
 
@@ -56,6 +58,31 @@ namespace TubeBox.Tests
             Assert.DoesNotContain("after removal", seen);
             Assert.Contains("inner mammoth", Logger.DefaultLog);
             Assert.Contains("after removal", Logger.DefaultLog);
+        }
+
+        [Fact]
+        public void LinesLoggedFromSeveralThreadsAtOnceAllReachTheDefaultLogWhole()
+        {
+            Exception failure = null;
+            Thread[] writers = Enumerable.Range(0, 4).Select(t => new Thread(() =>
+            {
+                try
+                {
+                    for (int i = 0; i < 5000; i++)
+                    {
+                        Logger.LogMessage("race " + t + " " + i);
+                        if (i % 500 == 0) Assert.NotNull(Logger.DefaultLog);
+                    }
+                }
+                catch (Exception ex) { failure = ex; }
+            })).ToArray();
+            foreach (Thread writer in writers) writer.Start();
+            foreach (Thread writer in writers) writer.Join();
+
+            Assert.Null(failure);
+            var whole = Regex.Matches(Logger.DefaultLog, @"^\[[^\]\r\n]+\] (race \d \d+)\r?$", RegexOptions.Multiline)
+                .Cast<Match>().Select(m => m.Groups[1].Value);
+            Assert.Equal(20000, whole.Distinct().Count());
         }
     }
 }

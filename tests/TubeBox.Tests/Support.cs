@@ -46,6 +46,10 @@ namespace TubeBox.Tests
                 t.SetApartmentState(ApartmentState.STA);
                 t.Start();
                 ready.WaitOne();
+                // As the splash does, the ads list is read before any window: a message box shown
+                // from a pool thread (the links dialog's) leaves that thread with WinForms' context,
+                // and a read blocking the UI thread later can wait on itself until its timeout.
+                TubeBox.AdsComponent.AdsManager.Instance.ToString();
             }
         }
 
