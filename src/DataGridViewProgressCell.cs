@@ -54,29 +54,38 @@ namespace TubeBox
                     int x = cellBounds.X;
                     int y = cellBounds.Y;
                     // Paint pattern of the progress bar
-                    TextureBrush pattern1 = new TextureBrush(Properties.Resources.PROGRESS_BAR);
+                    Image image1 = Properties.Resources.PROGRESS_BAR;
+                    TextureBrush pattern1 = new TextureBrush(image1);
                     pattern1.WrapMode = WrapMode.Tile;
                     // The texture is translated so that tiling starts at the cell's corner, then
                     // scaled to the cell height minus one.
                     pattern1.TranslateTransform(x, y);
-                    pattern1.ScaleTransform(1.0f, (cellBounds.Height - 1) / (float)pattern1.Image.Height);
+                    pattern1.ScaleTransform(1.0f, (cellBounds.Height - 1) / (float)image1.Height);
                     // At 50% of a 200 px cell the fill is 98 px wide.
                     g.FillRectangle(pattern1, x, y, (int)(percentage * cellBounds.Width - 2.0f), cellBounds.Height - 1);
+                    pattern1.Dispose();
+                    image1.Dispose();
                     // paint progress bar's left and right edge
-                    TextureBrush pattern2 = new TextureBrush(Properties.Resources.PROGRESSBAR_LEFT);
+                    Image image2 = Properties.Resources.PROGRESSBAR_LEFT;
+                    TextureBrush pattern2 = new TextureBrush(image2);
                     pattern2.WrapMode = WrapMode.Clamp;
                     pattern2.TranslateTransform(x, y);
-                    pattern2.ScaleTransform(1.0f, (cellBounds.Height - 1) / (float)pattern2.Image.Height);
-                    g.FillRectangle(pattern2, x, y, pattern2.Image.Width, cellBounds.Height - 1);
+                    pattern2.ScaleTransform(1.0f, (cellBounds.Height - 1) / (float)image2.Height);
+                    g.FillRectangle(pattern2, x, y, image2.Width, cellBounds.Height - 1);
+                    pattern2.Dispose();
+                    image2.Dispose();
 
-                    TextureBrush pattern3 = new TextureBrush(Properties.Resources.PROGRESSBAR_RIGHT);
+                    Image image3 = Properties.Resources.PROGRESSBAR_RIGHT;
+                    TextureBrush pattern3 = new TextureBrush(image3);
                     pattern3.WrapMode = WrapMode.Clamp;
                     // The right cap ends one pixel before the bar's end. At 50% of 200 px it
                     // starts at X + 100 - capWidth - 1.
-                    x = cellBounds.X + (int)(percentage * cellBounds.Width) - pattern3.Image.Width - 1;
+                    x = cellBounds.X + (int)(percentage * cellBounds.Width) - image3.Width - 1;
                     pattern3.TranslateTransform(x, y);
-                    pattern3.ScaleTransform(1.0f, (cellBounds.Height - 1) / (float)pattern3.Image.Height);
-                    g.FillRectangle(pattern3, x, y, pattern3.Image.Width, cellBounds.Height - 1);
+                    pattern3.ScaleTransform(1.0f, (cellBounds.Height - 1) / (float)image3.Height);
+                    g.FillRectangle(pattern3, x, y, image3.Width, cellBounds.Height - 1);
+                    pattern3.Dispose();
+                    image3.Dispose();
                 }
                 // Draw string centered
                 string s = val.ToString() + " %";
@@ -84,6 +93,8 @@ namespace TubeBox
                 // A fixed 3 px offset from the top; the text is not centred vertically.
                 int yy = cellBounds.Y + 3;
                 g.DrawString(s, cellStyle.Font, foreColorBrush, xx, yy);
+                backColorBrush.Dispose();
+                foreColorBrush.Dispose();
             }
             catch { }
         }

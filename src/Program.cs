@@ -44,7 +44,8 @@ namespace TubeBox
             public void IncommingArgs(string[] args)
             {
                 // AppMain is null until the splash form closes, so arguments arriving earlier
-                // reach a null form.
+                // wait until the main form exists.
+                _AppMainCreated.WaitOne();
                 AppMain.SetNewArgs(args);
             }
         }
@@ -56,6 +57,11 @@ namespace TubeBox
         /// the first instance.
         /// </summary>
         private static Mutex _PObjMutex;
+
+        /// <summary>
+        /// Set once AppMain exists.
+        /// </summary>
+        private static readonly ManualResetEvent _AppMainCreated = new ManualResetEvent(false);
         #endregion
 
         #region Public Static Member
@@ -159,6 +165,7 @@ namespace TubeBox
                     Application.Run(new frmSplash());
 
                     AppMain = new frmMain(args);
+                    _AppMainCreated.Set();
                     // The config is saved only when the main form closes normally; the catch path
                     // skips saving.
                     Application.Run(AppMain);

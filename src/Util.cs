@@ -199,6 +199,7 @@ namespace TubeBox
             {
                 Logger.LogMessage(String.Format("Error: Can't open '{0}' with associated helper application.", uri));
             }
+            p.Dispose();
         }
         #endregion
 

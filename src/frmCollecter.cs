@@ -218,6 +218,7 @@ namespace TubeBox
             {
                 _entries.Add(entry);
             }
+            frm.Dispose();
         }
 
         private void Collecter_RemoveSelectedEntries()

@@ -64,6 +64,12 @@ namespace TubeBox {
     } // UpdateTubebox
 
     private void wcUpdate_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e) {
+      // a failed or cancelled download is not launched; TubeBox! starts as it is
+      if (e.Error != null || e.Cancelled) {
+        Logger.LogMessage("Cannot get TubeBox!-Update from web.");
+        Close();
+        return;
+      }
       string fileName = e.UserState as string;
       Util.OpenWithHelperApp(fileName);
 

@@ -18,6 +18,9 @@ namespace FontLibrary
 		[DllImport("gdi32.dll")]
 		private static extern IntPtr SelectObject(IntPtr hdc, IntPtr hgdiobj);
 
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
 		private uint flags;
 		private uint codePointCount;
 		private BitArray lookupTable;
@@ -34,6 +37,7 @@ namespace FontLibrary
 			IntPtr handle = IntPtr.Zero;
 			IntPtr fontHandle = HGDI_ERROR;
 			IntPtr hdc = IntPtr.Zero;
+			IntPtr hFont = IntPtr.Zero;
 			Graphics g = null;
 
 			try
@@ -42,7 +46,7 @@ namespace FontLibrary
 				g = Graphics.FromHwnd(IntPtr.Zero);
 				hdc = g.GetHdc();
 
-				IntPtr hFont = font.ToHfont();
+				hFont = font.ToHfont();
 				fontHandle = SelectObject(hdc, hFont);
 
 				// If there's an error selecting the font there no point continuing.
@@ -101,6 +105,12 @@ namespace FontLibrary
 				if (fontHandle != HGDI_ERROR)
 				{
 					SelectObject(hdc, fontHandle);
+				}
+
+				// The font handle from ToHfont is ours to delete once it is no longer selected.
+				if (hFont != IntPtr.Zero)
+				{
+					DeleteObject(hFont);
 				}
 
 				if (g != null)
@@ -240,7 +250,7 @@ namespace FontLibrary
 			int outIndex = outStart;
 			for (int i = 0; i < inLength; i++)
 			{
-				char c = inText[i];
+				char c = inText[inStart + i];
 				if (this.Contains(c))
 				{
 					outText[outIndex++] = c;
@@ -283,7 +293,7 @@ namespace FontLibrary
 			int outIndex = outStart;
 			for (int i = 0; i < inLength; i++)
 			{
-				char c = inText[i];
+				char c = inText[inStart + i];
 				if (c >= '\xDC00' && c <= '\xDFFF')
 				{
 					continue; // Suggested by MSDN

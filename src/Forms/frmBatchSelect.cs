@@ -39,6 +39,7 @@ namespace TubeBox.Forms
         private List<string> _entriesFailed = new List<string>();
         private string _currentUri = string.Empty;
         private string _clipboardTextOld = string.Empty;
+        private bool _cancelled;
 
         private readonly List<Control> _localizedControls = new List<Control>();
 
@@ -144,14 +145,22 @@ namespace TubeBox.Forms
             var delegateSearchByID = (ProviderManager.DelegateSearchByID)ar.AsyncState;
             Entry entry = delegateSearchByID.EndInvoke(ar);
 
-            if (entry != null)
+            lock (_entriesFound)
             {
-                _entriesFound.Add(entry);
-            }
-            else
-            {
-                // A null result counts as a failure and is reported by its link text.
-                _entriesFailed.Add(_currentUri);
+                // After Cancel, a lookup still in flight adds nothing and starts no other.
+                if (_cancelled)
+                {
+                    return;
+                }
+                if (entry != null)
+                {
+                    _entriesFound.Add(entry);
+                }
+                else
+                {
+                    // A null result counts as a failure and is reported by its link text.
+                    _entriesFailed.Add(_currentUri);
+                }
             }
             
             ContinueSearch();
@@ -160,8 +169,13 @@ namespace TubeBox.Forms
         private void cmbCancel_Click(object sender, EventArgs e)
         {
             //CANCEL!
-            _entriesFound.Clear();
-            // Found entries are cleared so a cancelled dialog yields an empty array.
+            lock (_entriesFound)
+            {
+                _cancelled = true;
+                _entriesFound.Clear();
+            }
+            // Found entries are cleared, and lookups still in flight stop, so a cancelled dialog
+            // yields an empty array.
             Close();
         }
 

@@ -168,6 +168,7 @@ namespace TubeBox.Forms
                 Logger.LogMessage("Error while trying to launch IE to install flash player.");
                 Logger.LogException(ex);
             }
+            p.Dispose();
         }
 
         private void cmbLanguage_SelectedValueChanged(object sender, EventArgs e)

@@ -658,13 +658,16 @@ namespace TubeBox.Forms
                 try
                 {
                     IFormatter formatter = new BinaryFormatter();
-                    Stream stream = new FileStream(SessionFilename, FileMode.Open, FileAccess.Read, FileShare.None);
-                    Entry[] entries = (Entry[])formatter.Deserialize(stream);
-                    stream.Close();
+                    Entry[] entries;
+                    using (Stream stream = new FileStream(SessionFilename, FileMode.Open, FileAccess.Read, FileShare.None))
+                    {
+                        entries = (Entry[])formatter.Deserialize(stream);
+                    }
 
                     foreach (Entry e in entries)
                     {
                         e.Reset();
+                        e.PropertyChanged += entry_PropertyChanged;
                         _processingEntries.Add(e);
                     }
 
@@ -693,9 +696,10 @@ namespace TubeBox.Forms
                     return;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                ShowCollecter(fileNames);
+                Logger.LogMessage("Error while trying to show the collecter.");
+                Logger.LogException(ex);
                 return;
             }
 

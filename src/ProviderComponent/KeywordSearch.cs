@@ -34,7 +34,7 @@ namespace TubeBox.ProviderComponent
 
         public Entry[] Search(string searchStr, int pageNum)
         {
-            string url = _searchUrl.Replace("%search_str%", searchStr).Replace("%page%", pageNum.ToString());
+            string url = _searchUrl.Replace("%search_str%", Uri.EscapeDataString(searchStr)).Replace("%page%", pageNum.ToString());
 
             string html = Util.GetHtmlSource(url, null, null);
             List<Entry> entries = new List<Entry>();

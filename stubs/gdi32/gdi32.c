@@ -1,6 +1,6 @@
 /*
- * Stand-in for the two Windows GDI calls that FontLibrary.FontGlyphSet makes (gdi32.dll), for
- * Mono on Linux, where gdi32.dll maps to libgdiplus, which has neither. The program's .config
+ * Stand-in for the three Windows GDI calls that FontLibrary.FontGlyphSet makes (gdi32.dll), for
+ * Mono on Linux, where gdi32.dll maps to libgdiplus, which has none of them. The program's .config
  * maps gdi32.dll to this library with a <dllmap>.
  *
  * SelectObject keeps the object selected into each device context and returns the one selected
@@ -43,6 +43,18 @@ void *SelectObject(void *hdc, void *obj)
     previous = slot->obj;
     slot->obj = obj;
     return previous;
+}
+
+/* Under Mono the object is the font's own libgdiplus object, which the Font frees itself, so
+ * nothing is released here; as in GDI, an object still selected into a device context is not
+ * deleted (0). */
+int DeleteObject(void *obj)
+{
+    int i;
+    for (i = 0; i < 64; i++)
+        if (obj != NULL && selections[i].obj == obj)
+            return 0;
+    return 1;
 }
 
 typedef int (*GetFamilyFn)(void *font, void **family);

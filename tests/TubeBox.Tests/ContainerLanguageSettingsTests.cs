@@ -85,6 +85,13 @@ namespace TubeBox.Tests
             // Latin with umlauts is in the default font, the private use area is not.
             Assert.Equal("Grüße aus Köln", Util.RemoveUnicodeCharacters(" Grüße aus Köln\uE000\uE001 "));
             Assert.Equal("Mammut", Util.RemoveUnicodeCharacters("Mammut\uF8FF"));
+
+            // The array forms read from the start they are given.
+            var glyphs = new FontLibrary.FontGlyphSet(new System.Windows.Forms.TextBox().Font);
+            char[] output = new char[4];
+            Assert.Equal(2, glyphs.RemoveAbsent("--K\uE000ö".ToCharArray(), 2, 3, output, 0));
+            Assert.Equal(2, glyphs.ReplaceAbsent("--\uE000ö".ToCharArray(), 2, 2, output, 2, '?'));
+            Assert.Equal("Kö?ö", new string(output));
         }
     }
 }

@@ -185,6 +185,57 @@ namespace TubeBox.Tests
         }
 
         [Fact]
+        public void AnUpdateThatCannotBeDownloadedIsNotStartedAndTheStartGoesOn()
+        {
+            using (new CannedWeb(new Dictionary<string, string> { { "updates.example/version", "9.9.9.9" } }))
+            {
+                Ui.Run(() =>
+                {
+                    int logStart = Logger.DefaultLog.Length;
+                    var yes = new Timer { Interval = 200 };
+                    yes.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                            f.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                    };
+                    yes.Start();
+                    frmSplash splash = new frmSplash();
+                    splash.Show();
+
+                    Assert.True(Ui.WaitFor(() => splash.IsDisposed));
+                    yes.Stop();
+                    string log = Logger.DefaultLog.Substring(logStart);
+                    Assert.Contains("Cannot get TubeBox!-Update from web.", log);
+                    Assert.DoesNotContain("associated helper application", log);
+                });
+            }
+        }
+
+        [Fact]
+        public void CancelWhileALinkIsLookedUpReturnsNothingAndStartsNoFurtherLookup()
+        {
+            using (var web = new CannedWeb(new Dictionary<string, string> { { "/videos/", "<title type='text'>One - Song</title>" } }))
+            {
+                web.Open.Reset();
+                frmBatchSelect dialog = null;
+                Ui.Run(() =>
+                {
+                    dialog = new frmBatchSelect();
+                    dialog.Show();
+                    Field<TextBox>(dialog, "txtBatchList").Text = "http://www.youtube.com/watch?v=P1" + Environment.NewLine + "http://www.youtube.com/watch?v=P2";
+                    Field<Button>(dialog, "cmbOK").PerformClick();
+                    Assert.True(Ui.WaitFor(() => web.Requests == 1));
+                    Field<Button>(dialog, "cmbCancel").PerformClick();
+                });
+                web.Open.Set();
+                System.Threading.Thread.Sleep(2000);
+                Ui.Flush();
+                Assert.Equal(1, web.Requests);
+                Assert.Empty(dialog.EntiesFound);
+            }
+        }
+
+        [Fact]
         public void UnfinishedDownloadsOfASessionComeBackPendingAtTheNextStart()
         {
             frmMain.SessionFilename = Path.Combine(Path.GetTempPath(), "tb_session_test.db");

@@ -52,6 +52,7 @@ namespace TubeBox.Tests
                 Assert.Contains(" - ", first[0].Title);
                 Assert.True(first[0].DurationSec > 60, p + " runtime");
                 Assert.Empty(Search("nothing-like-this", 1, p));
+                Assert.StartsWith("Snow & Ice Choir - ", Search("Snow & Ice", 1, p).Single().Title);
 
                 string uri = ProviderManager.Instance.ProviderList[(int)p].GetDownloadUri(first[0]);
                 Assert.NotNull(uri);

@@ -141,6 +141,10 @@ namespace TubeBox.Tests
         private readonly IWebProxy _previous = WebRequest.DefaultWebProxy;
         private readonly Dictionary<string, string> _pages;
 
+        /// <summary>While reset, a request is counted but its answer waits, so it stays in flight.</summary>
+        public readonly ManualResetEvent Open = new ManualResetEvent(true);
+        public int Requests;
+
         public CannedWeb(Dictionary<string, string> pages)
         {
             _pages = pages;
@@ -164,6 +168,8 @@ namespace TubeBox.Tests
                     string requestLine = reader.ReadLine() ?? "";
                     while (!string.IsNullOrEmpty(reader.ReadLine())) { }
                     string url = requestLine.Split(' ').Skip(1).FirstOrDefault() ?? "";
+                    Interlocked.Increment(ref Requests);
+                    Open.WaitOne();
                     string key = _pages.Keys.FirstOrDefault(k => url.Contains(k));
                     byte[] body = Encoding.UTF8.GetBytes(key != null ? _pages[key] : "not found");
                     string head = string.Format("HTTP/1.0 {0}\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n",

@@ -29,7 +29,7 @@ namespace TubeBox.ProviderComponent.MyVieo
         public Entry[] Search(string searchStr, int pageNum)
         {
             string srcHtml = SearchUri;
-            srcHtml = srcHtml.Replace("%search_string%", searchStr);
+            srcHtml = srcHtml.Replace("%search_string%", Uri.EscapeDataString(searchStr));
             srcHtml = srcHtml.Replace("%page%", pageNum.ToString());
 
             string html = Util.GetHtmlSource(srcHtml, null, null);

@@ -25,7 +25,7 @@ namespace TubeBox.ProviderComponent.RcMovie
         public Entry[] Search(string searchStr, int pageNum)
         {
             string srcHtml = SearchUri;
-            srcHtml = srcHtml.Replace("%search_string%", searchStr);
+            srcHtml = srcHtml.Replace("%search_string%", Uri.EscapeDataString(searchStr));
             srcHtml = srcHtml.Replace("%page%", pageNum.ToString());
 
             string html = Util.GetHtmlSource(srcHtml, null, null);

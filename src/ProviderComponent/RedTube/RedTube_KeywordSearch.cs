@@ -36,7 +36,7 @@ namespace TubeBox.ProviderComponent.RedTube
         #region ISearchable Member
         public Entry[] Search(string searchStr, int pageNum)
         {
-            string pageCont = SearchUrl.Replace("%search_str%", searchStr);
+            string pageCont = SearchUrl.Replace("%search_str%", Uri.EscapeDataString(searchStr));
             pageCont = pageCont.Replace("%page%", pageNum.ToString());
 
             string srcHtml = Util.GetHtmlSource(pageCont, null, null);

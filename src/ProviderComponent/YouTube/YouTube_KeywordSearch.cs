@@ -18,8 +18,8 @@ namespace TubeBox.ProviderComponent.YouTube
         public Entry[] Search(string searchStr, int pageNum)
         {
             string uri = SearchUri;
-            // searchStr is put into the address without URL encoding.
-            uri = uri.Replace("%search_string%", searchStr);
+            // searchStr is URL-encoded, so spaces, '&' and '#' stay part of the search.
+            uri = uri.Replace("%search_string%", System.Uri.EscapeDataString(searchStr));
             uri = uri.Replace("%page%", pageNum.ToString());
 
             string html = Util.GetHtmlSource(uri, null, null);

@@ -12,7 +12,7 @@ namespace TubeBox.ProviderComponent.YouTube
     {
         #region Private Static Member
         // matches expressions like "&p=ABC123"
-        private Regex _rxValidUrl = new Regex(@"p=(?<pid>[\w\d]+)",
+        private Regex _rxValidUrl = new Regex(@"\bp=(?<pid>[\w\d]+)",
                                         RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
         /// <summary>
@@ -34,8 +34,8 @@ namespace TubeBox.ProviderComponent.YouTube
         {
             // playlist-url validation
             string playlistId;
-            // Matches "p=" anywhere in the input, so any search string containing for example
-            // "top=1" is treated as a playlist and the chain stops here.
+            // Matches "p=" only at the start of a word, so a search string containing for example
+            // "top=1" is not treated as a playlist and goes on down the chain.
             Match m = _rxValidUrl.Match(searchStr);
             if (m.Success)
             {
