@@ -210,7 +210,7 @@ namespace TubeBox.Forms
 
         private void tmrAdsRefresh_Tick(object sender, EventArgs e)
         {
-            AdConfig ad = AdsManager.Instance.GetNextBanner(); ;
+            AdConfig ad = AdsManager.Instance.GetNextBanner();
 
             _syncCtx.Send(unusedObject =>
            {

@@ -102,7 +102,7 @@ namespace TubeBox.Forms
 
             txtSearch.AutoCompleteCustomSource = new AutoCompleteStringCollection();
             _searchEntries = new BindingList<Entry>();
-            bsSearch.DataSource = _searchEntries; ;
+            bsSearch.DataSource = _searchEntries;
 
             _processingEntries = new BindingList<Entry>();
             bsDownload.DataSource = _processingEntries;
@@ -263,7 +263,7 @@ namespace TubeBox.Forms
             _navButtonDownload.Caption = I18N.Instance.GetLocalizedString("_navButtonDownload");
             _navButtonConvert.Caption = I18N.Instance.GetLocalizedString("_navButtonConvert");
             _navButtonOptions.Caption = I18N.Instance.GetLocalizedString("_navButtonOptions");
-            _navButtonAbout.Caption = I18N.Instance.GetLocalizedString("_navButtonAbout"); ;
+            _navButtonAbout.Caption = I18N.Instance.GetLocalizedString("_navButtonAbout");
 
             foreach (ToolStripMenuItem tsmi in _localizedTsmi)
             {
