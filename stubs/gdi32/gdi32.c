@@ -16,14 +16,16 @@
 
 typedef struct { void *hdc; void *obj; } Selection;
 
-static Selection selections[64];
+#define SELECTION_SLOTS 64
+
+static Selection selections[SELECTION_SLOTS];
 
 /* The slot of a device context; a slot holding no object is free. */
 static Selection *slot_for(void *hdc, int create)
 {
     int i;
     Selection *free_slot = NULL;
-    for (i = 0; i < 64; i++) {
+    for (i = 0; i < SELECTION_SLOTS; i++) {
         if (selections[i].hdc == hdc && selections[i].obj != NULL)
             return &selections[i];
         if (selections[i].obj == NULL && free_slot == NULL)
@@ -51,7 +53,7 @@ void *SelectObject(void *hdc, void *obj)
 int DeleteObject(void *obj)
 {
     int i;
-    for (i = 0; i < 64; i++)
+    for (i = 0; i < SELECTION_SLOTS; i++)
         if (obj != NULL && selections[i].obj == obj)
             return 0;
     return 1;
